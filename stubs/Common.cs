@@ -31,6 +31,7 @@ namespace Common
 			Controls.Add(buttons);
 			AcceptButton = accept;
 			CancelButton = decline;
+			ActiveControl = accept;
 		}
 
 		public bool AlreadyAccepted
