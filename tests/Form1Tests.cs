@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.IO;
@@ -22,7 +23,7 @@ namespace WhyIGotInfected.Tests
 	{
 		const string VersionFile = "/softs/wigi/version.txt";
 		const string PluginsFile = "/softs/wigi/plugins.txt";
-		static readonly Dictionary<string, string> served = new Dictionary<string, string>();
+		static readonly ConcurrentDictionary<string, string> served = new ConcurrentDictionary<string, string>();
 		static readonly string currentVersion = typeof(Form1).Assembly.GetName().Version.ToString();
 
 		static Form1Tests()
@@ -48,8 +49,7 @@ namespace WhyIGotInfected.Tests
 			{
 				HttpListenerContext context = ((HttpListener)listener).GetContext();
 				string body;
-				lock (served)
-					served.TryGetValue(context.Request.Url.AbsolutePath, out body);
+				served.TryGetValue(context.Request.Url.AbsolutePath, out body);
 				if (body == null)
 					context.Response.StatusCode = 404;
 				else
@@ -58,17 +58,6 @@ namespace WhyIGotInfected.Tests
 					context.Response.OutputStream.Write(bytes, 0, bytes.Length);
 				}
 				context.Response.Close();
-			}
-		}
-
-		static void Serve(string file, string body)
-		{
-			lock (served)
-			{
-				if (body == null)
-					served.Remove(file);
-				else
-					served[file] = body;
 			}
 		}
 
@@ -110,7 +99,7 @@ namespace WhyIGotInfected.Tests
 
 		static Form1 Start()
 		{
-			Serve(VersionFile, currentVersion);
+			served[VersionFile] = currentVersion;
 			Form1 form = new Form1();
 			Assert.Empty(Run(form.Show, "Accept"));
 			return form;
@@ -134,7 +123,7 @@ namespace WhyIGotInfected.Tests
 		{
 			// Under the test host, Application's company and product names are the stubs assembly's.
 			Registry.CurrentUser.DeleteSubKeyTree(@"Software\Stubs", false);
-			Serve(VersionFile, currentVersion);
+			served[VersionFile] = currentVersion;
 			Form1 declined = new Form1();
 			Run(declined.Show, "Decline");
 			Assert.True(declined.IsDisposed);
@@ -152,11 +141,11 @@ namespace WhyIGotInfected.Tests
 		[Fact]
 		public void StartupCheckSpeaksOnlyOfANewerVersion()
 		{
-			Serve(VersionFile, null);
+			served.TryRemove(VersionFile, out _);
 			Form1 form = new Form1();
 			Assert.Empty(Run(form.Show, "Accept"));
 			form.Close();
-			Serve(VersionFile, "99.0.0.0");
+			served[VersionFile] = "99.0.0.0";
 			form = new Form1();
 			Assert.StartsWith("Update available", Run(form.Show, "Accept").Single());
 			form.Close();
@@ -169,7 +158,7 @@ namespace WhyIGotInfected.Tests
 			{
 				ToolStripMenuItem check = Member<ToolStripMenuItem>(form, "checkForUpdatesToolStripMenuItem");
 				Assert.StartsWith("Up to date", Run(check.PerformClick, "Accept").Single());
-				Serve(VersionFile, null);
+				served.TryRemove(VersionFile, out _);
 				Assert.StartsWith("Update check failed", Run(check.PerformClick, "Accept").Single());
 			}
 		}
@@ -204,7 +193,7 @@ namespace WhyIGotInfected.Tests
 			Registry.SetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Macromedia\FlashPlayerPlugin", "CurrentVersion", "24,0,0,221");
 			// The line with no '=' and the one ending in '=' are skipped, else the second Firefox
 			// would be added twice. No Internet Explorer key is listed.
-			Serve(PluginsFile, Environment.OSVersion.Platform + "=NONE\nno version here\nFirefox=\nFirefox=52.0\nJava=1.8.0_121\nAdobeFlash=24.0.0.221\n");
+			served[PluginsFile] = Environment.OSVersion.Platform + "=NONE\nno version here\nFirefox=\nFirefox=52.0\nJava=1.8.0_121\nAdobeFlash=24.0.0.221\n";
 			using (Form1 form = Start())
 			{
 				Button scan = Member<Button>(form, "buttonScanPlugins");
