@@ -2,24 +2,16 @@
 # Stands in for the vendor's web server: serves FOLDER on 127.0.0.1:PORT to proxy-style requests
 # (GET http://vendor.example/softs/wigi/plugins.txt), so the program reaches it through http_proxy.
 # Usage: vendor_server.py FOLDER PORT
-import http.server, os, sys, urllib.parse
+import functools, http.server, sys, urllib.parse
 
 folder, port = sys.argv[1], int(sys.argv[2])
 
 
-class Handler(http.server.BaseHTTPRequestHandler):
+class Handler(http.server.SimpleHTTPRequestHandler):
 	def do_GET(self):
-		path = os.path.join(folder, urllib.parse.urlsplit(self.path).path.lstrip("/"))
-		if not os.path.isfile(path):
-			self.send_error(404)
-			return
-		with open(path, "rb") as f:
-			body = f.read()
-		self.send_response(200)
-		self.send_header("Content-Type", "text/plain")
-		self.send_header("Content-Length", str(len(body)))
-		self.end_headers()
-		self.wfile.write(body)
+		# A proxy-style request names the whole URL; the folder serves its path.
+		self.path = urllib.parse.urlsplit(self.path).path
+		super().do_GET()
 
 
-http.server.HTTPServer(("127.0.0.1", port), Handler).serve_forever()
+http.server.HTTPServer(("127.0.0.1", port), functools.partial(Handler, directory=folder)).serve_forever()
