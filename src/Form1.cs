@@ -89,7 +89,7 @@ namespace WhyIGotInfected
 		/// <summary>
 		/// Builds a lookup from "key=value" lines; "Firefox=46.0" gives key Firefox and value 46.0.
 		/// A line with no '=' or ending in '=' is skipped. StringDictionary ignores key case, and
-		/// Add throws if a key appears twice.
+		/// a key that appears again replaces the earlier value.
 		/// </summary>
 		static StringDictionary ParseVersions(string versions)
 		{
@@ -100,7 +100,7 @@ namespace WhyIGotInfected
 				int sep = line.IndexOf('=');
 				if (sep != -1 && sep < line.Length - 1)
 				{
-					sd.Add(line.Substring(0, sep), line.Substring(sep + 1));
+					sd[line.Substring(0, sep)] = line.Substring(sep + 1);
 				}
 			}
 			return sd;

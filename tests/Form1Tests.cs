@@ -191,9 +191,9 @@ namespace WhyIGotInfected.Tests
 			Registry.SetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Internet Explorer", "Version", "11.0.9600.18617");
 			Registry.SetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\JavaSoft\Java Runtime Environment", "Java8FamilyVersion", "1.8.0_121");
 			Registry.SetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Macromedia\FlashPlayerPlugin", "CurrentVersion", "24,0,0,221");
-			// The line with no '=' and the one ending in '=' are skipped, else the second Firefox
-			// would be added twice. No Internet Explorer key is listed.
-			served[PluginsFile] = Environment.OSVersion.Platform + "=NONE\nno version here\nFirefox=\nFirefox=52.0\nJava=1.8.0_121\nAdobeFlash=24.0.0.221\n";
+			// The line with no '=' and the one ending in '=' are skipped, else Firefox would lose
+			// its version; a repeated key keeps its last value. No Internet Explorer key is listed.
+			served[PluginsFile] = Environment.OSVersion.Platform + "=NONE\nno version here\nFirefox=52.0\nFirefox=\nJava=1.8.0_111\nJava=1.8.0_121\nAdobeFlash=24.0.0.221\n";
 			using (Form1 form = Start())
 			{
 				Button scan = Member<Button>(form, "buttonScanPlugins");
