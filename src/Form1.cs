@@ -202,16 +202,16 @@ namespace WhyIGotInfected
 			// percent, before the bar is reset to 0.
 			DelegatesUI.PBSetValue(progressBarPlugins, 100 * step++ / totalSteps);
 			
-			ListViewItem magic;
+			ListViewItem item;
 			// os
 			if (!string.IsNullOrEmpty(osName.Name))
 			{
 				// The OS row compares the service pack string with the entry keyed by the OS name.
-				magic = CreateLVItemPlugin(sd, osName.NameFriendly, osName.Name, osName.os.ServicePack, "http://windowsupdate.microsoft.com/");
-				DelegatesUI.LVAddItem(listViewPlugins, magic);
+				item = CreateLVItemPlugin(sd, osName.NameFriendly, osName.Name, osName.os.ServicePack, "http://windowsupdate.microsoft.com/");
+				DelegatesUI.LVAddItem(listViewPlugins, item);
 				// Plugin takes current, latest, name and outdated, in that order, read back from
 				// the finished row.
-				listPlugins.Add(new Plugin(magic.SubItems[1].Text, magic.SubItems[2].Text, magic.Text, magic.SubItems[3].Text));
+				listPlugins.Add(new Plugin(item.SubItems[1].Text, item.SubItems[2].Text, item.Text, item.SubItems[3].Text));
 			}
 			
 			DelegatesUI.PBSetValue(progressBarPlugins, 100 * step++ / totalSteps);
@@ -220,9 +220,9 @@ namespace WhyIGotInfected
 			RegistryValueInfos rGv = rGi.GetValue("");
 			if (rGv != null && !string.IsNullOrEmpty(rGv.GetStringifiedData()))
 			{
-				magic = CreateLVItemPlugin(sd, "Firefox", "Firefox", rGv.GetStringifiedData(), "https://www.mozilla.org/firefox/new/");
-				DelegatesUI.LVAddItem(listViewPlugins, magic);
-				listPlugins.Add(new Plugin(magic.SubItems[1].Text, magic.SubItems[2].Text, magic.Text, magic.SubItems[3].Text));
+				item = CreateLVItemPlugin(sd, "Firefox", "Firefox", rGv.GetStringifiedData(), "https://www.mozilla.org/firefox/new/");
+				DelegatesUI.LVAddItem(listViewPlugins, item);
+				listPlugins.Add(new Plugin(item.SubItems[1].Text, item.SubItems[2].Text, item.Text, item.SubItems[3].Text));
 			}
 			
 			if (x86)
@@ -231,9 +231,9 @@ namespace WhyIGotInfected
 				rGv = rGi.GetValue("");
 				if (rGv != null && !string.IsNullOrEmpty(rGv.GetStringifiedData()))
 				{
-					magic = CreateLVItemPlugin(sd, "Firefox (x86)", "Firefox", rGv.GetStringifiedData(), "https://www.mozilla.org/firefox/new/");
-					DelegatesUI.LVAddItem(listViewPlugins, magic);
-					listPlugins.Add(new Plugin(magic.SubItems[1].Text, magic.SubItems[2].Text, magic.Text, magic.SubItems[3].Text));
+					item = CreateLVItemPlugin(sd, "Firefox (x86)", "Firefox", rGv.GetStringifiedData(), "https://www.mozilla.org/firefox/new/");
+					DelegatesUI.LVAddItem(listViewPlugins, item);
+					listPlugins.Add(new Plugin(item.SubItems[1].Text, item.SubItems[2].Text, item.Text, item.SubItems[3].Text));
 				}
 			}
 			
@@ -245,13 +245,13 @@ namespace WhyIGotInfected
 				// The online key depends on the OS version: major 5 uses IE8, 6.1 and 6.2 use
 				// IE11, and anything else uses InternetExplorer.
 				if (osName.os.Version.Major == 5)
-					magic = CreateLVItemPlugin(sd, "Internet Explorer", "IE8", rGv.GetStringifiedData(), "http://windowsupdate.microsoft.com/");
+					item = CreateLVItemPlugin(sd, "Internet Explorer", "IE8", rGv.GetStringifiedData(), "http://windowsupdate.microsoft.com/");
 				else if (osName.os.Version.Major == 6 && (osName.os.Version.Minor == 2 || osName.os.Version.Minor == 1))
-					magic = CreateLVItemPlugin(sd, "Internet Explorer", "IE11", rGv.GetStringifiedData(), "http://windowsupdate.microsoft.com/");
+					item = CreateLVItemPlugin(sd, "Internet Explorer", "IE11", rGv.GetStringifiedData(), "http://windowsupdate.microsoft.com/");
 				else
-					magic = CreateLVItemPlugin(sd, "Internet Explorer", "InternetExplorer", rGv.GetStringifiedData(), "http://windowsupdate.microsoft.com/");
-				DelegatesUI.LVAddItem(listViewPlugins, magic);
-				listPlugins.Add(new Plugin(magic.SubItems[1].Text, magic.SubItems[2].Text, magic.Text, magic.SubItems[3].Text));
+					item = CreateLVItemPlugin(sd, "Internet Explorer", "InternetExplorer", rGv.GetStringifiedData(), "http://windowsupdate.microsoft.com/");
+				DelegatesUI.LVAddItem(listViewPlugins, item);
+				listPlugins.Add(new Plugin(item.SubItems[1].Text, item.SubItems[2].Text, item.Text, item.SubItems[3].Text));
 			}
 			
 			if (x86)
@@ -261,13 +261,13 @@ namespace WhyIGotInfected
 				if (rGv != null && !string.IsNullOrEmpty(rGv.GetStringifiedData()))
 				{
 					if (osName.os.Version.Major == 5)
-							magic = CreateLVItemPlugin(sd, "Internet Explorer (x86)", "IE8", rGv.GetStringifiedData(), "http://windowsupdate.microsoft.com/");
+							item = CreateLVItemPlugin(sd, "Internet Explorer (x86)", "IE8", rGv.GetStringifiedData(), "http://windowsupdate.microsoft.com/");
 					else if (osName.os.Version.Major == 6 && (osName.os.Version.Minor == 2 || osName.os.Version.Minor == 1))
-							magic = CreateLVItemPlugin(sd, "Internet Explorer (x86)", "IE11", rGv.GetStringifiedData(), "http://windowsupdate.microsoft.com/");
+							item = CreateLVItemPlugin(sd, "Internet Explorer (x86)", "IE11", rGv.GetStringifiedData(), "http://windowsupdate.microsoft.com/");
 					else
-							magic = CreateLVItemPlugin(sd, "Internet Explorer (x86)", "InternetExplorer", rGv.GetStringifiedData(), "http://windowsupdate.microsoft.com/");
-					DelegatesUI.LVAddItem(listViewPlugins, magic);
-					listPlugins.Add(new Plugin(magic.SubItems[1].Text, magic.SubItems[2].Text, magic.Text, magic.SubItems[3].Text));
+							item = CreateLVItemPlugin(sd, "Internet Explorer (x86)", "InternetExplorer", rGv.GetStringifiedData(), "http://windowsupdate.microsoft.com/");
+					DelegatesUI.LVAddItem(listViewPlugins, item);
+					listPlugins.Add(new Plugin(item.SubItems[1].Text, item.SubItems[2].Text, item.Text, item.SubItems[3].Text));
 				}
 			}
 			
@@ -278,25 +278,25 @@ namespace WhyIGotInfected
 			{
 				// Java 8, 7 and 6 are all compared against the single Java entry, so a family is
 				// green only if its version meets or matches that one entry.
-				magic = CreateLVItemPlugin(sd, "Java 8", "Java", rGv.GetStringifiedData(), "https://www.java.com/download/");
-				DelegatesUI.LVAddItem(listViewPlugins, magic);
-				listPlugins.Add(new Plugin(magic.SubItems[1].Text, magic.SubItems[2].Text, magic.Text, magic.SubItems[3].Text));
+				item = CreateLVItemPlugin(sd, "Java 8", "Java", rGv.GetStringifiedData(), "https://www.java.com/download/");
+				DelegatesUI.LVAddItem(listViewPlugins, item);
+				listPlugins.Add(new Plugin(item.SubItems[1].Text, item.SubItems[2].Text, item.Text, item.SubItems[3].Text));
 			}
 			
 			rGv = rGi.GetValue("Java7FamilyVersion");
 			if (rGv != null && !string.IsNullOrEmpty(rGv.GetStringifiedData()))
 			{
-				magic = CreateLVItemPlugin(sd, "Java 7", "Java", rGv.GetStringifiedData(), "https://www.java.com/download/");
-				DelegatesUI.LVAddItem(listViewPlugins, magic);
-				listPlugins.Add(new Plugin(magic.SubItems[1].Text, magic.SubItems[2].Text, magic.Text, magic.SubItems[3].Text));
+				item = CreateLVItemPlugin(sd, "Java 7", "Java", rGv.GetStringifiedData(), "https://www.java.com/download/");
+				DelegatesUI.LVAddItem(listViewPlugins, item);
+				listPlugins.Add(new Plugin(item.SubItems[1].Text, item.SubItems[2].Text, item.Text, item.SubItems[3].Text));
 			}
 			
 			rGv = rGi.GetValue("Java6FamilyVersion");
 			if (rGv != null && !string.IsNullOrEmpty(rGv.GetStringifiedData()))
 			{
-				magic = CreateLVItemPlugin(sd, "Java 6", "Java", rGv.GetStringifiedData(), "https://www.java.com/download/");
-				DelegatesUI.LVAddItem(listViewPlugins, magic);
-				listPlugins.Add(new Plugin(magic.SubItems[1].Text, magic.SubItems[2].Text, magic.Text, magic.SubItems[3].Text));
+				item = CreateLVItemPlugin(sd, "Java 6", "Java", rGv.GetStringifiedData(), "https://www.java.com/download/");
+				DelegatesUI.LVAddItem(listViewPlugins, item);
+				listPlugins.Add(new Plugin(item.SubItems[1].Text, item.SubItems[2].Text, item.Text, item.SubItems[3].Text));
 			}
 
 			DelegatesUI.PBSetValue(progressBarPlugins, 100 * step++ / totalSteps);
@@ -306,23 +306,23 @@ namespace WhyIGotInfected
 				rGv = rGi.GetValue("Java8FamilyVersion");
 				if (rGv != null && !string.IsNullOrEmpty(rGv.GetStringifiedData()))
 				{
-					magic = CreateLVItemPlugin(sd, "Java 8 (x86)", "Java", rGv.GetStringifiedData(), "https://www.java.com/download/");
-					DelegatesUI.LVAddItem(listViewPlugins, magic);
-					listPlugins.Add(new Plugin(magic.SubItems[1].Text, magic.SubItems[2].Text, magic.Text, magic.SubItems[3].Text));
+					item = CreateLVItemPlugin(sd, "Java 8 (x86)", "Java", rGv.GetStringifiedData(), "https://www.java.com/download/");
+					DelegatesUI.LVAddItem(listViewPlugins, item);
+					listPlugins.Add(new Plugin(item.SubItems[1].Text, item.SubItems[2].Text, item.Text, item.SubItems[3].Text));
 				}
 				rGv = rGi.GetValue("Java7FamilyVersion");
 				if (rGv != null && !string.IsNullOrEmpty(rGv.GetStringifiedData()))
 				{
-					magic = CreateLVItemPlugin(sd, "Java 7 (x86)", "Java", rGv.GetStringifiedData(), "https://www.java.com/download/");
-					DelegatesUI.LVAddItem(listViewPlugins, magic);
-					listPlugins.Add(new Plugin(magic.SubItems[1].Text, magic.SubItems[2].Text, magic.Text, magic.SubItems[3].Text));
+					item = CreateLVItemPlugin(sd, "Java 7 (x86)", "Java", rGv.GetStringifiedData(), "https://www.java.com/download/");
+					DelegatesUI.LVAddItem(listViewPlugins, item);
+					listPlugins.Add(new Plugin(item.SubItems[1].Text, item.SubItems[2].Text, item.Text, item.SubItems[3].Text));
 				}
 				rGv = rGi.GetValue("Java6FamilyVersion");
 				if (rGv != null && !string.IsNullOrEmpty(rGv.GetStringifiedData()))
 				{
-					magic = CreateLVItemPlugin(sd, "Java 6 (x86)", "Java", rGv.GetStringifiedData(), "https://www.java.com/download/");
-					DelegatesUI.LVAddItem(listViewPlugins, magic);
-					listPlugins.Add(new Plugin(magic.SubItems[1].Text, magic.SubItems[2].Text, magic.Text, magic.SubItems[3].Text));
+					item = CreateLVItemPlugin(sd, "Java 6 (x86)", "Java", rGv.GetStringifiedData(), "https://www.java.com/download/");
+					DelegatesUI.LVAddItem(listViewPlugins, item);
+					listPlugins.Add(new Plugin(item.SubItems[1].Text, item.SubItems[2].Text, item.Text, item.SubItems[3].Text));
 				}
 			}
 			
@@ -336,9 +336,9 @@ namespace WhyIGotInfected
 				// because CreateLVItemPlugin parses the value as given, and the comma form would
 				// fail that parse and be compared only as a string.
 				string currentVersion = rGv.GetStringifiedData().Replace(',', '.');
-				magic = CreateLVItemPlugin(sd, "Adobe Flash", "AdobeFlash", currentVersion, "https://get.adobe.com/flashplayer/");
-				DelegatesUI.LVAddItem(listViewPlugins, magic);
-				listPlugins.Add(new Plugin(magic.SubItems[1].Text, magic.SubItems[2].Text, magic.Text, magic.SubItems[3].Text));
+				item = CreateLVItemPlugin(sd, "Adobe Flash", "AdobeFlash", currentVersion, "https://get.adobe.com/flashplayer/");
+				DelegatesUI.LVAddItem(listViewPlugins, item);
+				listPlugins.Add(new Plugin(item.SubItems[1].Text, item.SubItems[2].Text, item.Text, item.SubItems[3].Text));
 			}
 			
 			DelegatesUI.PBSetValue(progressBarPlugins, 100 * step++ / totalSteps);
@@ -349,9 +349,9 @@ namespace WhyIGotInfected
 				if (rGv != null && !string.IsNullOrEmpty(rGv.GetStringifiedData()))
 				{
 					string currentVersion = rGv.GetStringifiedData().Replace(',', '.');
-					magic = CreateLVItemPlugin(sd, "Adobe Flash (x86)", "AdobeFlash", currentVersion, "https://get.adobe.com/flashplayer/");
-					DelegatesUI.LVAddItem(listViewPlugins, magic);
-					listPlugins.Add(new Plugin(magic.SubItems[1].Text, magic.SubItems[2].Text, magic.Text, magic.SubItems[3].Text));
+					item = CreateLVItemPlugin(sd, "Adobe Flash (x86)", "AdobeFlash", currentVersion, "https://get.adobe.com/flashplayer/");
+					DelegatesUI.LVAddItem(listViewPlugins, item);
+					listPlugins.Add(new Plugin(item.SubItems[1].Text, item.SubItems[2].Text, item.Text, item.SubItems[3].Text));
 				}
 			}
 			
@@ -361,9 +361,9 @@ namespace WhyIGotInfected
 			if (rGv != null && !string.IsNullOrEmpty(rGv.GetStringifiedData()))
 			{
 				string currentVersion = rGv.GetStringifiedData().Replace(',', '.');
-				magic = CreateLVItemPlugin(sd, "Adobe Flash ActiveX", "AdobeFlash", currentVersion, "https://get.adobe.com/flashplayer/");
-				DelegatesUI.LVAddItem(listViewPlugins, magic);
-				listPlugins.Add(new Plugin(magic.SubItems[1].Text, magic.SubItems[2].Text, magic.Text, magic.SubItems[3].Text));
+				item = CreateLVItemPlugin(sd, "Adobe Flash ActiveX", "AdobeFlash", currentVersion, "https://get.adobe.com/flashplayer/");
+				DelegatesUI.LVAddItem(listViewPlugins, item);
+				listPlugins.Add(new Plugin(item.SubItems[1].Text, item.SubItems[2].Text, item.Text, item.SubItems[3].Text));
 			}
 
 			DelegatesUI.PBSetValue(progressBarPlugins, 100 * step++ / totalSteps);
@@ -374,9 +374,9 @@ namespace WhyIGotInfected
 				if (rGv != null && !string.IsNullOrEmpty(rGv.GetStringifiedData()))
 				{
 					string currentVersion = rGv.GetStringifiedData().Replace(',', '.');
-					magic = CreateLVItemPlugin(sd, "Adobe Flash ActiveX (x86)", "AdobeFlash", currentVersion, "https://get.adobe.com/flashplayer/");
-					DelegatesUI.LVAddItem(listViewPlugins, magic);
-					listPlugins.Add(new Plugin(magic.SubItems[1].Text, magic.SubItems[2].Text, magic.Text, magic.SubItems[3].Text));
+					item = CreateLVItemPlugin(sd, "Adobe Flash ActiveX (x86)", "AdobeFlash", currentVersion, "https://get.adobe.com/flashplayer/");
+					DelegatesUI.LVAddItem(listViewPlugins, item);
+					listPlugins.Add(new Plugin(item.SubItems[1].Text, item.SubItems[2].Text, item.Text, item.SubItems[3].Text));
 				}
 			}	
 			
@@ -386,9 +386,9 @@ namespace WhyIGotInfected
 			if (rGv != null && !string.IsNullOrEmpty(rGv.GetStringifiedData()))
 			{
 				string currentVersion = rGv.GetStringifiedData().Replace(',', '.');
-				magic = CreateLVItemPlugin(sd, "Adobe Flash Plugin", "AdobeFlash", currentVersion, "https://get.adobe.com/flashplayer/");
-				DelegatesUI.LVAddItem(listViewPlugins, magic);
-				listPlugins.Add(new Plugin(magic.SubItems[1].Text, magic.SubItems[2].Text, magic.Text, magic.SubItems[3].Text));
+				item = CreateLVItemPlugin(sd, "Adobe Flash Plugin", "AdobeFlash", currentVersion, "https://get.adobe.com/flashplayer/");
+				DelegatesUI.LVAddItem(listViewPlugins, item);
+				listPlugins.Add(new Plugin(item.SubItems[1].Text, item.SubItems[2].Text, item.Text, item.SubItems[3].Text));
 			}
 
 			DelegatesUI.PBSetValue(progressBarPlugins, 100 * step++ / totalSteps);
@@ -399,9 +399,9 @@ namespace WhyIGotInfected
 				if (rGv != null && !string.IsNullOrEmpty(rGv.GetStringifiedData()))
 				{
 					string currentVersion = rGv.GetStringifiedData().Replace(',', '.');
-					magic = CreateLVItemPlugin(sd, "Adobe Flash Plugin (x86)", "AdobeFlash", currentVersion, "https://get.adobe.com/flashplayer/");
-					DelegatesUI.LVAddItem(listViewPlugins, magic);
-					listPlugins.Add(new Plugin(magic.SubItems[1].Text, magic.SubItems[2].Text, magic.Text, magic.SubItems[3].Text));
+					item = CreateLVItemPlugin(sd, "Adobe Flash Plugin (x86)", "AdobeFlash", currentVersion, "https://get.adobe.com/flashplayer/");
+					DelegatesUI.LVAddItem(listViewPlugins, item);
+					listPlugins.Add(new Plugin(item.SubItems[1].Text, item.SubItems[2].Text, item.Text, item.SubItems[3].Text));
 				}
 			}
 			
