@@ -216,85 +216,85 @@ namespace WhyIGotInfected
 			
 			DelegatesUI.PBSetValue(progressBarPlugins, 100 * step++ / totalSteps);
 			// firefox
-			RegistryKeyInfos rGi = new RegistryKeyInfos(@"HKEY_LOCAL_MACHINE\SOFTWARE\Mozilla\Mozilla Firefox", false);
-			RegistryValueInfos rGv = rGi.GetValue("");
-			if (rGv != null && !string.IsNullOrEmpty(rGv.GetStringifiedData()))
+			RegistryKeyInfos registryKey = new RegistryKeyInfos(@"HKEY_LOCAL_MACHINE\SOFTWARE\Mozilla\Mozilla Firefox", false);
+			RegistryValueInfos registryValue = registryKey.GetValue("");
+			if (registryValue != null && !string.IsNullOrEmpty(registryValue.GetStringifiedData()))
 			{
-				item = CreateLVItemPlugin(sd, "Firefox", "Firefox", rGv.GetStringifiedData(), "https://www.mozilla.org/firefox/new/");
+				item = CreateLVItemPlugin(sd, "Firefox", "Firefox", registryValue.GetStringifiedData(), "https://www.mozilla.org/firefox/new/");
 				DelegatesUI.LVAddItem(listViewPlugins, item);
 				listPlugins.Add(new Plugin(item.SubItems[1].Text, item.SubItems[2].Text, item.Text, item.SubItems[3].Text));
 			}
 			
 			if (x86)
 			{
-				rGi = new RegistryKeyInfos(@"HKEY_LOCAL_MACHINE\SOFTWARE\Mozilla\Mozilla Firefox", true);
-				rGv = rGi.GetValue("");
-				if (rGv != null && !string.IsNullOrEmpty(rGv.GetStringifiedData()))
+				registryKey = new RegistryKeyInfos(@"HKEY_LOCAL_MACHINE\SOFTWARE\Mozilla\Mozilla Firefox", true);
+				registryValue = registryKey.GetValue("");
+				if (registryValue != null && !string.IsNullOrEmpty(registryValue.GetStringifiedData()))
 				{
-					item = CreateLVItemPlugin(sd, "Firefox (x86)", "Firefox", rGv.GetStringifiedData(), "https://www.mozilla.org/firefox/new/");
+					item = CreateLVItemPlugin(sd, "Firefox (x86)", "Firefox", registryValue.GetStringifiedData(), "https://www.mozilla.org/firefox/new/");
 					DelegatesUI.LVAddItem(listViewPlugins, item);
 					listPlugins.Add(new Plugin(item.SubItems[1].Text, item.SubItems[2].Text, item.Text, item.SubItems[3].Text));
 				}
 			}
 			
 			// internet explorer
-			rGi = new RegistryKeyInfos(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Internet Explorer", false);
-			rGv = rGi.GetValue("Version");
-			if (rGv != null && !string.IsNullOrEmpty(rGv.GetStringifiedData()))
+			registryKey = new RegistryKeyInfos(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Internet Explorer", false);
+			registryValue = registryKey.GetValue("Version");
+			if (registryValue != null && !string.IsNullOrEmpty(registryValue.GetStringifiedData()))
 			{
 				// The online key depends on the OS version: major 5 uses IE8, 6.1 and 6.2 use
 				// IE11, and anything else uses InternetExplorer.
 				if (osName.os.Version.Major == 5)
-					item = CreateLVItemPlugin(sd, "Internet Explorer", "IE8", rGv.GetStringifiedData(), "http://windowsupdate.microsoft.com/");
+					item = CreateLVItemPlugin(sd, "Internet Explorer", "IE8", registryValue.GetStringifiedData(), "http://windowsupdate.microsoft.com/");
 				else if (osName.os.Version.Major == 6 && (osName.os.Version.Minor == 2 || osName.os.Version.Minor == 1))
-					item = CreateLVItemPlugin(sd, "Internet Explorer", "IE11", rGv.GetStringifiedData(), "http://windowsupdate.microsoft.com/");
+					item = CreateLVItemPlugin(sd, "Internet Explorer", "IE11", registryValue.GetStringifiedData(), "http://windowsupdate.microsoft.com/");
 				else
-					item = CreateLVItemPlugin(sd, "Internet Explorer", "InternetExplorer", rGv.GetStringifiedData(), "http://windowsupdate.microsoft.com/");
+					item = CreateLVItemPlugin(sd, "Internet Explorer", "InternetExplorer", registryValue.GetStringifiedData(), "http://windowsupdate.microsoft.com/");
 				DelegatesUI.LVAddItem(listViewPlugins, item);
 				listPlugins.Add(new Plugin(item.SubItems[1].Text, item.SubItems[2].Text, item.Text, item.SubItems[3].Text));
 			}
 			
 			if (x86)
 			{
-				rGi = new RegistryKeyInfos(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Internet Explorer", true);
-				rGv = rGi.GetValue("Version");
-				if (rGv != null && !string.IsNullOrEmpty(rGv.GetStringifiedData()))
+				registryKey = new RegistryKeyInfos(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Internet Explorer", true);
+				registryValue = registryKey.GetValue("Version");
+				if (registryValue != null && !string.IsNullOrEmpty(registryValue.GetStringifiedData()))
 				{
 					if (osName.os.Version.Major == 5)
-							item = CreateLVItemPlugin(sd, "Internet Explorer (x86)", "IE8", rGv.GetStringifiedData(), "http://windowsupdate.microsoft.com/");
+							item = CreateLVItemPlugin(sd, "Internet Explorer (x86)", "IE8", registryValue.GetStringifiedData(), "http://windowsupdate.microsoft.com/");
 					else if (osName.os.Version.Major == 6 && (osName.os.Version.Minor == 2 || osName.os.Version.Minor == 1))
-							item = CreateLVItemPlugin(sd, "Internet Explorer (x86)", "IE11", rGv.GetStringifiedData(), "http://windowsupdate.microsoft.com/");
+							item = CreateLVItemPlugin(sd, "Internet Explorer (x86)", "IE11", registryValue.GetStringifiedData(), "http://windowsupdate.microsoft.com/");
 					else
-							item = CreateLVItemPlugin(sd, "Internet Explorer (x86)", "InternetExplorer", rGv.GetStringifiedData(), "http://windowsupdate.microsoft.com/");
+							item = CreateLVItemPlugin(sd, "Internet Explorer (x86)", "InternetExplorer", registryValue.GetStringifiedData(), "http://windowsupdate.microsoft.com/");
 					DelegatesUI.LVAddItem(listViewPlugins, item);
 					listPlugins.Add(new Plugin(item.SubItems[1].Text, item.SubItems[2].Text, item.Text, item.SubItems[3].Text));
 				}
 			}
 			
 			// java
-			rGi = new RegistryKeyInfos(@"HKEY_LOCAL_MACHINE\SOFTWARE\JavaSoft\Java Runtime Environment", false);
-			rGv = rGi.GetValue("Java8FamilyVersion");
-			if (rGv != null && !string.IsNullOrEmpty(rGv.GetStringifiedData()))
+			registryKey = new RegistryKeyInfos(@"HKEY_LOCAL_MACHINE\SOFTWARE\JavaSoft\Java Runtime Environment", false);
+			registryValue = registryKey.GetValue("Java8FamilyVersion");
+			if (registryValue != null && !string.IsNullOrEmpty(registryValue.GetStringifiedData()))
 			{
 				// Java 8, 7 and 6 are all compared against the single Java entry, so a family is
 				// green only if its version meets or matches that one entry.
-				item = CreateLVItemPlugin(sd, "Java 8", "Java", rGv.GetStringifiedData(), "https://www.java.com/download/");
+				item = CreateLVItemPlugin(sd, "Java 8", "Java", registryValue.GetStringifiedData(), "https://www.java.com/download/");
 				DelegatesUI.LVAddItem(listViewPlugins, item);
 				listPlugins.Add(new Plugin(item.SubItems[1].Text, item.SubItems[2].Text, item.Text, item.SubItems[3].Text));
 			}
 			
-			rGv = rGi.GetValue("Java7FamilyVersion");
-			if (rGv != null && !string.IsNullOrEmpty(rGv.GetStringifiedData()))
+			registryValue = registryKey.GetValue("Java7FamilyVersion");
+			if (registryValue != null && !string.IsNullOrEmpty(registryValue.GetStringifiedData()))
 			{
-				item = CreateLVItemPlugin(sd, "Java 7", "Java", rGv.GetStringifiedData(), "https://www.java.com/download/");
+				item = CreateLVItemPlugin(sd, "Java 7", "Java", registryValue.GetStringifiedData(), "https://www.java.com/download/");
 				DelegatesUI.LVAddItem(listViewPlugins, item);
 				listPlugins.Add(new Plugin(item.SubItems[1].Text, item.SubItems[2].Text, item.Text, item.SubItems[3].Text));
 			}
 			
-			rGv = rGi.GetValue("Java6FamilyVersion");
-			if (rGv != null && !string.IsNullOrEmpty(rGv.GetStringifiedData()))
+			registryValue = registryKey.GetValue("Java6FamilyVersion");
+			if (registryValue != null && !string.IsNullOrEmpty(registryValue.GetStringifiedData()))
 			{
-				item = CreateLVItemPlugin(sd, "Java 6", "Java", rGv.GetStringifiedData(), "https://www.java.com/download/");
+				item = CreateLVItemPlugin(sd, "Java 6", "Java", registryValue.GetStringifiedData(), "https://www.java.com/download/");
 				DelegatesUI.LVAddItem(listViewPlugins, item);
 				listPlugins.Add(new Plugin(item.SubItems[1].Text, item.SubItems[2].Text, item.Text, item.SubItems[3].Text));
 			}
@@ -302,25 +302,25 @@ namespace WhyIGotInfected
 			DelegatesUI.PBSetValue(progressBarPlugins, 100 * step++ / totalSteps);
 			if (x86)
 			{
-				rGi = new RegistryKeyInfos(@"HKEY_LOCAL_MACHINE\SOFTWARE\JavaSoft\Java Runtime Environment", true);
-				rGv = rGi.GetValue("Java8FamilyVersion");
-				if (rGv != null && !string.IsNullOrEmpty(rGv.GetStringifiedData()))
+				registryKey = new RegistryKeyInfos(@"HKEY_LOCAL_MACHINE\SOFTWARE\JavaSoft\Java Runtime Environment", true);
+				registryValue = registryKey.GetValue("Java8FamilyVersion");
+				if (registryValue != null && !string.IsNullOrEmpty(registryValue.GetStringifiedData()))
 				{
-					item = CreateLVItemPlugin(sd, "Java 8 (x86)", "Java", rGv.GetStringifiedData(), "https://www.java.com/download/");
+					item = CreateLVItemPlugin(sd, "Java 8 (x86)", "Java", registryValue.GetStringifiedData(), "https://www.java.com/download/");
 					DelegatesUI.LVAddItem(listViewPlugins, item);
 					listPlugins.Add(new Plugin(item.SubItems[1].Text, item.SubItems[2].Text, item.Text, item.SubItems[3].Text));
 				}
-				rGv = rGi.GetValue("Java7FamilyVersion");
-				if (rGv != null && !string.IsNullOrEmpty(rGv.GetStringifiedData()))
+				registryValue = registryKey.GetValue("Java7FamilyVersion");
+				if (registryValue != null && !string.IsNullOrEmpty(registryValue.GetStringifiedData()))
 				{
-					item = CreateLVItemPlugin(sd, "Java 7 (x86)", "Java", rGv.GetStringifiedData(), "https://www.java.com/download/");
+					item = CreateLVItemPlugin(sd, "Java 7 (x86)", "Java", registryValue.GetStringifiedData(), "https://www.java.com/download/");
 					DelegatesUI.LVAddItem(listViewPlugins, item);
 					listPlugins.Add(new Plugin(item.SubItems[1].Text, item.SubItems[2].Text, item.Text, item.SubItems[3].Text));
 				}
-				rGv = rGi.GetValue("Java6FamilyVersion");
-				if (rGv != null && !string.IsNullOrEmpty(rGv.GetStringifiedData()))
+				registryValue = registryKey.GetValue("Java6FamilyVersion");
+				if (registryValue != null && !string.IsNullOrEmpty(registryValue.GetStringifiedData()))
 				{
-					item = CreateLVItemPlugin(sd, "Java 6 (x86)", "Java", rGv.GetStringifiedData(), "https://www.java.com/download/");
+					item = CreateLVItemPlugin(sd, "Java 6 (x86)", "Java", registryValue.GetStringifiedData(), "https://www.java.com/download/");
 					DelegatesUI.LVAddItem(listViewPlugins, item);
 					listPlugins.Add(new Plugin(item.SubItems[1].Text, item.SubItems[2].Text, item.Text, item.SubItems[3].Text));
 				}
@@ -328,14 +328,14 @@ namespace WhyIGotInfected
 			
 			// adobe flash
 			DelegatesUI.PBSetValue(progressBarPlugins, 100 * step++ / totalSteps);
-			rGi = new RegistryKeyInfos(@"HKEY_LOCAL_MACHINE\SOFTWARE\Macromedia\FlashPlayer", false);
-			rGv = rGi.GetValue("CurrentVersion");
-			if (rGv != null && !string.IsNullOrEmpty(rGv.GetStringifiedData()))
+			registryKey = new RegistryKeyInfos(@"HKEY_LOCAL_MACHINE\SOFTWARE\Macromedia\FlashPlayer", false);
+			registryValue = registryKey.GetValue("CurrentVersion");
+			if (registryValue != null && !string.IsNullOrEmpty(registryValue.GetStringifiedData()))
 			{
 				// Flash versions use commas, e.g. "11,2,202,235". They become dots before the call
 				// because CreateLVItemPlugin parses the value as given, and the comma form would
 				// fail that parse and be compared only as a string.
-				string currentVersion = rGv.GetStringifiedData().Replace(',', '.');
+				string currentVersion = registryValue.GetStringifiedData().Replace(',', '.');
 				item = CreateLVItemPlugin(sd, "Adobe Flash", "AdobeFlash", currentVersion, "https://get.adobe.com/flashplayer/");
 				DelegatesUI.LVAddItem(listViewPlugins, item);
 				listPlugins.Add(new Plugin(item.SubItems[1].Text, item.SubItems[2].Text, item.Text, item.SubItems[3].Text));
@@ -344,11 +344,11 @@ namespace WhyIGotInfected
 			DelegatesUI.PBSetValue(progressBarPlugins, 100 * step++ / totalSteps);
 			if (x86)
 			{
-				rGi = new RegistryKeyInfos(@"HKEY_LOCAL_MACHINE\SOFTWARE\Macromedia\FlashPlayer", true);
-				rGv = rGi.GetValue("CurrentVersion");
-				if (rGv != null && !string.IsNullOrEmpty(rGv.GetStringifiedData()))
+				registryKey = new RegistryKeyInfos(@"HKEY_LOCAL_MACHINE\SOFTWARE\Macromedia\FlashPlayer", true);
+				registryValue = registryKey.GetValue("CurrentVersion");
+				if (registryValue != null && !string.IsNullOrEmpty(registryValue.GetStringifiedData()))
 				{
-					string currentVersion = rGv.GetStringifiedData().Replace(',', '.');
+					string currentVersion = registryValue.GetStringifiedData().Replace(',', '.');
 					item = CreateLVItemPlugin(sd, "Adobe Flash (x86)", "AdobeFlash", currentVersion, "https://get.adobe.com/flashplayer/");
 					DelegatesUI.LVAddItem(listViewPlugins, item);
 					listPlugins.Add(new Plugin(item.SubItems[1].Text, item.SubItems[2].Text, item.Text, item.SubItems[3].Text));
@@ -356,11 +356,11 @@ namespace WhyIGotInfected
 			}
 			
 			DelegatesUI.PBSetValue(progressBarPlugins, 100 * step++ / totalSteps);
-			rGi = new RegistryKeyInfos(@"HKEY_LOCAL_MACHINE\SOFTWARE\Macromedia\FlashPlayerActiveX", false);
-			rGv = rGi.GetValue("CurrentVersion");
-			if (rGv != null && !string.IsNullOrEmpty(rGv.GetStringifiedData()))
+			registryKey = new RegistryKeyInfos(@"HKEY_LOCAL_MACHINE\SOFTWARE\Macromedia\FlashPlayerActiveX", false);
+			registryValue = registryKey.GetValue("CurrentVersion");
+			if (registryValue != null && !string.IsNullOrEmpty(registryValue.GetStringifiedData()))
 			{
-				string currentVersion = rGv.GetStringifiedData().Replace(',', '.');
+				string currentVersion = registryValue.GetStringifiedData().Replace(',', '.');
 				item = CreateLVItemPlugin(sd, "Adobe Flash ActiveX", "AdobeFlash", currentVersion, "https://get.adobe.com/flashplayer/");
 				DelegatesUI.LVAddItem(listViewPlugins, item);
 				listPlugins.Add(new Plugin(item.SubItems[1].Text, item.SubItems[2].Text, item.Text, item.SubItems[3].Text));
@@ -369,11 +369,11 @@ namespace WhyIGotInfected
 			DelegatesUI.PBSetValue(progressBarPlugins, 100 * step++ / totalSteps);
 			if (x86)
 			{
-				rGi = new RegistryKeyInfos(@"HKEY_LOCAL_MACHINE\SOFTWARE\Macromedia\FlashPlayerActiveX", true);
-				rGv = rGi.GetValue("CurrentVersion");
-				if (rGv != null && !string.IsNullOrEmpty(rGv.GetStringifiedData()))
+				registryKey = new RegistryKeyInfos(@"HKEY_LOCAL_MACHINE\SOFTWARE\Macromedia\FlashPlayerActiveX", true);
+				registryValue = registryKey.GetValue("CurrentVersion");
+				if (registryValue != null && !string.IsNullOrEmpty(registryValue.GetStringifiedData()))
 				{
-					string currentVersion = rGv.GetStringifiedData().Replace(',', '.');
+					string currentVersion = registryValue.GetStringifiedData().Replace(',', '.');
 					item = CreateLVItemPlugin(sd, "Adobe Flash ActiveX (x86)", "AdobeFlash", currentVersion, "https://get.adobe.com/flashplayer/");
 					DelegatesUI.LVAddItem(listViewPlugins, item);
 					listPlugins.Add(new Plugin(item.SubItems[1].Text, item.SubItems[2].Text, item.Text, item.SubItems[3].Text));
@@ -381,11 +381,11 @@ namespace WhyIGotInfected
 			}	
 			
 			DelegatesUI.PBSetValue(progressBarPlugins, 100 * step++ / totalSteps);
-			rGi = new RegistryKeyInfos(@"HKEY_LOCAL_MACHINE\SOFTWARE\Macromedia\FlashPlayerPlugin", false);
-			rGv = rGi.GetValue("CurrentVersion");
-			if (rGv != null && !string.IsNullOrEmpty(rGv.GetStringifiedData()))
+			registryKey = new RegistryKeyInfos(@"HKEY_LOCAL_MACHINE\SOFTWARE\Macromedia\FlashPlayerPlugin", false);
+			registryValue = registryKey.GetValue("CurrentVersion");
+			if (registryValue != null && !string.IsNullOrEmpty(registryValue.GetStringifiedData()))
 			{
-				string currentVersion = rGv.GetStringifiedData().Replace(',', '.');
+				string currentVersion = registryValue.GetStringifiedData().Replace(',', '.');
 				item = CreateLVItemPlugin(sd, "Adobe Flash Plugin", "AdobeFlash", currentVersion, "https://get.adobe.com/flashplayer/");
 				DelegatesUI.LVAddItem(listViewPlugins, item);
 				listPlugins.Add(new Plugin(item.SubItems[1].Text, item.SubItems[2].Text, item.Text, item.SubItems[3].Text));
@@ -394,11 +394,11 @@ namespace WhyIGotInfected
 			DelegatesUI.PBSetValue(progressBarPlugins, 100 * step++ / totalSteps);
 			if (x86)
 			{
-				rGi = new RegistryKeyInfos(@"HKEY_LOCAL_MACHINE\SOFTWARE\Macromedia\FlashPlayerPlugin", true);
-				rGv = rGi.GetValue("CurrentVersion");
-				if (rGv != null && !string.IsNullOrEmpty(rGv.GetStringifiedData()))
+				registryKey = new RegistryKeyInfos(@"HKEY_LOCAL_MACHINE\SOFTWARE\Macromedia\FlashPlayerPlugin", true);
+				registryValue = registryKey.GetValue("CurrentVersion");
+				if (registryValue != null && !string.IsNullOrEmpty(registryValue.GetStringifiedData()))
 				{
-					string currentVersion = rGv.GetStringifiedData().Replace(',', '.');
+					string currentVersion = registryValue.GetStringifiedData().Replace(',', '.');
 					item = CreateLVItemPlugin(sd, "Adobe Flash Plugin (x86)", "AdobeFlash", currentVersion, "https://get.adobe.com/flashplayer/");
 					DelegatesUI.LVAddItem(listViewPlugins, item);
 					listPlugins.Add(new Plugin(item.SubItems[1].Text, item.SubItems[2].Text, item.Text, item.SubItems[3].Text));
