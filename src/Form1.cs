@@ -54,7 +54,6 @@ namespace WhyIGotInfected
 
 		void AboutToolStripMenuItemClick(object sender, EventArgs e)
 		{
-			var version = new Version(Application.ProductVersion);
 			Common.About about = new Common.About(new Common.About.Info { LicenseInfo = "License: FREE" , WebsiteLabel = "vendor.example", WebsiteUrl = "www.vendor.example", FacebookLabel="Follow us on Facebook", FacebookUrl = "https://facebook.com/VendorPage/", TwitterLabel = "Follow us on Twitter", TwitterUrl = "https://twitter.com/vendorhandle",  BuyLicenseLabel = "Buy us a beer", BuyLicenseUrl = "http://www.vendor.example/software/" });
 			about.StartPosition = FormStartPosition.CenterParent;
 			about.ShowDialog(this);
@@ -81,7 +80,6 @@ namespace WhyIGotInfected
 				// Sub-item 4 is the link column, fixed by the order in which CreateLVItemPlugin
 				// adds sub-items.
 				string link = listViewPlugins.Items[indexes[0]].SubItems[4].Text;
-				string pluginTitle = listViewPlugins.Items[indexes[0]].SubItems[0].Text;
 				Process.Start(link);
 			}
 		}
